@@ -9,6 +9,10 @@ internal unsafe partial class Module
     private const uint GL_DEPTH_BUFFER_BIT = 0x0100;
     private const uint GL_TRIANGLES = 0x0004;
 
+    // The camera's angle around the y axis, and the room that display draws and idle runs
+    public static double clicks;
+    public static Room* ballWorld;
+
     /// <summary>
     /// Sets a 45-degree field of view, aspect 1 and depth 1 to 100. Aspect 1 relies on reshape
     /// keeping the viewport square.

@@ -19,7 +19,7 @@ internal unsafe partial class Module
     // Returns a copy of the ball's position
     public static Tuple* ballGetPosition(Ball* b, Tuple* p) 
     {
-        Module.tupleCopy(p, &b->position);
+        Module.tupleAssign(p, &b->position);
 
         return p;
     }
@@ -61,5 +61,19 @@ internal unsafe partial class Module
     {
         // Returns a pointer into the ball, so writes through it change the ball's velocity.
         return &b->velocity;
+    }
+
+    // A ball holds nothing outside itself, so there is nothing to release
+    public static void ballDeinit(Ball* b) 
+    {
+    }
+
+    // Fills p with the ball's move over one step, from its position by its velocity
+    public static Path* ballGetPath(Ball* b, Path* p) 
+    {
+        Module.tupleAssign(&p->start, &b->position);
+        Module.tupleAdd(Module.tupleAssign(&p->end, &b->position), &b->velocity);
+
+        return p;
     }
 }

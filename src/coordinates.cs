@@ -109,4 +109,8 @@ internal unsafe partial class Module
         Module.tupleMultiply(t, toMultiply, factor);
         return t;
     }
+
+    public static Tuple* tupleMultiply(Tuple* t, Tuple* toMultiply, float* factor) {
+        return Module.tupleScale(Module.tupleAssign(t, toMultiply), *factor);
+    }
 }

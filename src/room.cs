@@ -28,6 +28,11 @@ internal unsafe partial class Module
         }
     }
 
+    // Frees a block of the native heap
+    public static void delete(void *p) {
+        NativeMemory.Free(p);
+    }
+
     public static void roomInit(Room *r) { }
     
     public static void roomDeinit(Room *r) { }
@@ -66,5 +71,13 @@ internal unsafe partial class Module
     // Accessor to number of triangles
     public static int roomGetNumOfTri(Room *r) {
         return r->numOfTriangles;
+    }
+
+    // One step of the ball world: the room may turn the ball's velocity, then the ball moves by it
+    public static void ballWorldRun(Room *r) {
+            Path path;
+
+            Module.roomCollide(r, Module.roomGetPath(r, &path));
+            Module.tupleAdd(&r->ball->position, Module.ballGetVelocity(r->ball));
     }
 }

@@ -27,6 +27,11 @@ internal unsafe partial class Module
         return result;
     }
 
+    public static Triangle* triangleCopy(Triangle *result, Triangle *toCopy) {
+        *result = *toCopy;
+        return result;
+    }
+
     public static void triangleDraw(Triangle *t) {
         glColor3f((float) t->color.red, (float) t->color.green, (float) t->color.blue);
         glPushMatrix();
@@ -122,6 +127,12 @@ internal unsafe partial class Module
             return 2;
     }
 
+    // Bounces the ball off the triangle's plane y = 0 when its path touches the triangle
+    public static void triangleCollide(Triangle *t, Path *path, double radius, Tuple *velocity) {
+        if (Module.imminentBallCollision(t, path, radius) <= 1)
+            velocity->y = -velocity->y;
+    }
+
     // Sets individual RGB colors of the triangle
     public static void triangleSetColor(Triangle *t, float r, float g, float b) {
         // Alpha is left unchanged.
@@ -160,21 +171,21 @@ internal unsafe partial class Module
 
     // Accessor to triangle's zero index vertex
     public static Tuple *triangleGetV0(Triangle *t, Tuple *v) {
-        Module.tupleCopy(v, &t->v0);
+        Module.tupleAssign(v, &t->v0);
 
         return v;
     }
 
     // Accessor to triangle's first index vertex
     public static Tuple *triangleGetV1(Triangle *t, Tuple *v) {
-        Module.tupleCopy(v, &t->v1);
+        Module.tupleAssign(v, &t->v1);
 
         return v;
     }
 
     // Accessor to triangle's second index vertex
     public static Tuple *triangleGetV2(Triangle *t, Tuple *v) {
-        Module.tupleCopy(v, &t->v2);
+        Module.tupleAssign(v, &t->v2);
 
         return v;
     }
