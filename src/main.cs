@@ -11,7 +11,7 @@ internal unsafe partial class Module
     private static Action displayFunc = display, idleFunc = idle;
     private static ReshapeFunc reshapeFunc = reshape;
 
-    public static void Main(string[] args) {
+    public static void Main() {
         string[] argv = Environment.GetCommandLineArgs();
         int argc = argv.Length;
 
