@@ -44,9 +44,7 @@ public unsafe class WindowTests
     [Fact]
     public void DisplayDrawsBackgroundBallAndTriangle() {
         OpenWindow();
-        Triangle floor = default;
-        floor.v1 = new Tuple { x = 5, z = 10 };
-        floor.v2 = new Tuple { x = 10 };
+        Triangle floor = WorldTests.Floor();
         Module.triangleSetColor(&floor, 1, 0, 0);
         Ball ball = new Ball { position = new Tuple { x = 5, y = 5, z = 3 }, radius = 1 };
         Room room = new Room { numOfTriangles = 1, triangles = &floor, ball = &ball };

@@ -3,7 +3,7 @@ using Xunit;
 public unsafe class WorldTests
 {
     // The floor triangle that imminentBallCollision expects: v0 at the origin, v1 (5, 0, 10), v2 (10, 0, 0).
-    private static Triangle Floor() {
+    internal static Triangle Floor() {
         Triangle t = default;
         t.v1 = new Tuple { x = 5, z = 10 };
         t.v2 = new Tuple { x = 10 };
