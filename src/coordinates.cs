@@ -38,7 +38,7 @@ internal unsafe partial class Module
     }
 
     // Determines if this tuple is not equal to another tuple
-    public static bool tupleCompare2(Tuple* t, Tuple* toCompare) {
+    public static bool tupleNotEqual(Tuple* t, Tuple* toCompare) {
         return !(t->x == toCompare->x && t->y == toCompare->y && t->z == toCompare->z);
     }
 
