@@ -93,7 +93,7 @@ internal unsafe partial class Module
     public static Tuple* tupleNormalize(Tuple* t) {
         // A zero-length tuple gives NaN components, since 0 times an infinite inverse is NaN.
         // Example: (3, 0, 4) has length 5 and becomes (0.6, 0, 0.8).
-        float length = (float)System.Math.Sqrt((double)(t->x * t->x + t->y * t->y + t->z * t->z));
+        float length = (float)System.Math.Sqrt(t->x * t->x + t->y * t->y + t->z * t->z);
         float inverse = 1f / length;
         t->x = t->x * inverse;
         t->y = inverse * t->y;
@@ -102,7 +102,7 @@ internal unsafe partial class Module
     }
 
     public static float tupleMagnitude(Tuple* t) {
-        return (float)System.Math.Sqrt((double)(t->x * t->x + t->y * t->y + t->z * t->z));
+        return (float)System.Math.Sqrt(t->x * t->x + t->y * t->y + t->z * t->z);
     }
 
     public static Tuple* tupleMultiply(Tuple* t, float* factor, Tuple* toMultiply) {

@@ -24,7 +24,7 @@ internal unsafe partial class Module
 		
         if(releaseBall != null) {
             Module.ballDeinit(releaseBall);
-            Module.delete((void*)releaseBall);
+            Module.delete(releaseBall);
         }
     }
 
