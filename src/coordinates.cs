@@ -66,10 +66,10 @@ internal unsafe partial class Module
         return t;
     }
 
-    public static Tuple* tupleDivide(Tuple* t, float scaleFactor) {
-        // Multiplies by the reciprocal. A zero scaleFactor gives infinite or NaN components, not
+    public static Tuple* tupleDivide(Tuple* t, float divisor) {
+        // Multiplies by the reciprocal. A zero divisor gives infinite or NaN components, not
         // an exception.
-        float inverse = 1f / scaleFactor;
+        float inverse = 1f / divisor;
         t->x = inverse * t->x;
         t->y = t->y * inverse;
         t->z = t->z * inverse;
